@@ -13,7 +13,7 @@ namespace BE
 
 		void OnEnable()
 		{
-			if (BESetting.DG_Type == (int)DailyGoalType.Spins)
+			if (BESetting.DG_Type == (int)DailyGoalTypes.Spin)
 			{
 				BuildSpins ();
 			}
@@ -26,7 +26,7 @@ namespace BE
 		{
 			System.TimeSpan span = BEDailyGoal.CalculateTimer();
 
-			if (BESetting.DG_Type == (int)DailyGoalType.Spins)
+			if (BESetting.DG_Type == (int)DailyGoalTypes.Spin)
 			{
 				// Float division. The percent is truncated, so 119 of 120 shows "119/120 (99%)".
 				float percent = (float)BESetting.DG_Progress/BESetting.DG_Goal;

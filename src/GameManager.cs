@@ -57,6 +57,31 @@ namespace BE {
 	}
 	
 	/// <summary>
+	/// Starts the ads, Facebook and notifications once a run and reports the session. Its object
+	/// also carries BEAnalytics, BESocial and BENotifications and stays across scenes.
+	/// </summary>
+	public class GameManager : MonoBehaviour {
+		public static GameManager instance;
+
+		void Awake() {
+			instance = this;
+			DontDestroyOnLoad(gameObject);
+		}
+
+		/// <summary>
+		/// Start runs after every Awake of the lobby, so BESetting has loaded and the lobby has set
+		/// the scene that analytics name.
+		/// </summary>
+		void Start() {
+			BEAds.Init();
+			BESocial.Init();
+			BENotifications.Init();
+			BENotifications.enableOneSignal();
+			BEAnalytics.reportSessions(BESetting.HowManySessionsMade);
+		}
+	}
+
+	/// <summary>
 	/// Unity serializes only non-generic event types, so this subclass can appear in the inspector.
 	/// </summary>
 	[System.Serializable]

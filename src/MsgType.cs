@@ -1,0 +1,10 @@
+namespace BE
+{
+	/// <summary>
+	/// The buttons of a UISGMessage.
+	/// </summary>
+	public enum MsgType
+	{
+		Ok,
+	}
+}

@@ -1,0 +1,11 @@
+namespace BE
+{
+	public enum SlotWinType
+	{
+		None,
+		FiveOfAKind,
+		BigWin,
+		MegaWin,
+		SuperMegaWin,
+	}
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+namespace BE
+{
+	public class UISGBonus2 : MonoBehaviour
+	{
+		public static void Show(int reward)
+		{
+			throw new System.NotImplementedException("issue 6, Dialogs");
+		}
+	}
+}
