@@ -1,15 +1,44 @@
+using System;
+using System.Globalization;
+
 namespace BE
 {
+	/// <summary>
+	/// The daily goal kept in BESetting's DG_ fields: spins on one machine before a deadline.
+	/// DG_Deadline holds a round-trip date string.
+	/// </summary>
 	public static class BEDailyGoal
 	{
+		/// <summary>
+		/// Counts spins toward an active spin goal on its machine before its deadline; true once,
+		/// when they reach the goal.
+		/// </summary>
 		public static bool UpdateSpins(int spins)
 		{
-			throw new System.NotImplementedException("issue 8, Lobby rewards");
+			if (BESetting.DG_Status != (int)DailyGoalStatus.Active || BESetting.DG_Type != (int)DailyGoalTypes.Spin
+			    || BESetting.GetCurrentMachineNumber() != BESetting.DG_World || CalculateTimer() == TimeSpan.Zero)
+				return false;
+
+			BESetting.DG_Progress += spins;
+			bool completed = BESetting.DG_Progress >= BESetting.DG_Goal;
+			if (completed)
+			{
+				BESetting.DG_Status = (int)DailyGoalStatus.Completed_Not_Redeemed;
+				BEAnalytics.DGSpinsCompleted();
+			}
+			BESetting.Save();
+			return completed;
 		}
 
-		public static System.TimeSpan CalculateTimer()
+		/// <summary>
+		/// The time left to the deadline, never below zero; zero when there is no goal.
+		/// </summary>
+		public static TimeSpan CalculateTimer()
 		{
-			throw new System.NotImplementedException("issue 8, Lobby rewards");
+			if (string.IsNullOrEmpty(BESetting.DG_Deadline))
+				return TimeSpan.Zero;
+			TimeSpan left = DateTime.Parse(BESetting.DG_Deadline, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) - DateTime.Now;
+			return left > TimeSpan.Zero ? left : TimeSpan.Zero;
 		}
 	}
 }
