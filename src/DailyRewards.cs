@@ -6,6 +6,11 @@ namespace BE
 	{
 		public static DailyRewards instance;
 
+		void Awake()
+		{
+			instance = this;
+		}
+
 		public void SetDailyRewardLocalNotification()
 		{
 			throw new System.NotImplementedException("issue 8, Lobby rewards");

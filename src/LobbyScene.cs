@@ -60,6 +60,8 @@ namespace BE
 			Button(canvas, "Options", "Options", () => lobby.OnButtonOption());
 			Button(canvas, "FreeGame", "Free game", () => lobby.OnFreeGameClick());
 			GameObject spinningCoins = Picture(canvas, "SpinningCoins", "SpinningCoins").gameObject;
+			Add<DailyRewards>(canvas, "DailyRewards");
+			Add<TimedRewards>(canvas, "TimedRewards");
 			Trail(canvas, gold, experienceBar);
 
 			UISGGenericPopUp popUp = Add<UISGGenericPopUp>(canvas, "Dialogs");

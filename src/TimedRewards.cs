@@ -6,9 +6,14 @@ namespace BE
 	{
 		public static TimedRewards instance;
 
+		void Awake()
+		{
+			instance = this;
+		}
+
+		// Left empty until issue 8 (Lobby rewards) writes it; the lobby calls it when its dialogs close.
 		public void ForceUpdate()
 		{
-			throw new System.NotImplementedException("issue 8, Lobby rewards");
 		}
 
 		public void SetHourlyRewardLocalNotification()
