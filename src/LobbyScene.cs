@@ -130,6 +130,8 @@ namespace BE
 			Label(loadingDialog, "Loading", "Loading...");
 			lobbyDialogs[(int)LobbyGenericMsgType.Loading] = loadingDialog;
 
+			Shop(canvas);
+
 			lobby = Child(canvas, "SceneLobby").AddComponent<SceneLobby>();
 			lobby.UpperTitle = title.gameObject;
 			lobby.textGold = gold;

@@ -171,6 +171,23 @@ namespace BE
 		}
 
 		/// <summary>
+		/// The shop of both scenes: a buy button for each coin pack, a watch-ad button and close.
+		/// </summary>
+		public static void Shop(GameObject parent)
+		{
+			UISGShop shop = Add<UISGShop>(parent, "ShopHolder");
+			shop.Dialog = Hidden(shop.gameObject, "ShopDialog");
+			for (int i = 0; i < BEIAPItems.Items.Length; i++)
+			{
+				int index = i;
+				BEIAPItems.Item item = BEIAPItems.Items[i];
+				Button(shop.Dialog, "Buy" + (i + 1), item.coins.ToString("#,###0") + " coins for $" + item.price, () => shop.OnBuy(index));
+			}
+			Button(shop.Dialog, "ShopWatchAd", "Watch ad = " + BEIAPItems.CoinsForWatchingAd().ToString("#,###0") + " coins", shop.OnWatchAd);
+			Button(shop.Dialog, "ShopClose", "Close", shop.OnClose);
+		}
+
+		/// <summary>
 		/// The rate-us dialog of both scenes, with its three pages.
 		/// </summary>
 		public static GameObject RateUs(GameObject parent)

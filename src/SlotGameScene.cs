@@ -143,6 +143,8 @@ namespace BE
 			Label(goalCompletedDialog, "DailyGoalCompleted");
 			slotDialogs[(int)SlotGenericMsgType.DailyGoalCompleted] = goalCompletedDialog;
 
+			Shop(canvas);
+
 			scene = Child(canvas, "SceneSlotGame").AddComponent<SceneSlotGame>();
 			scene.Slot = slot;
 			scene.textLine = line;

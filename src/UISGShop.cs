@@ -2,11 +2,72 @@ using UnityEngine;
 
 namespace BE
 {
+	/// <summary>
+	/// The shop of each scene, a display of BEDisplayManager: coin packs bought through the app
+	/// store, and coins for a reward ad. It sits on an active object so that it wakes with the
+	/// scene; Dialog is its hidden window.
+	/// </summary>
 	public class UISGShop : MonoBehaviour
 	{
+		public static UISGShop instance;
+
+		public GameObject Dialog;
+
+		void Awake()
+		{
+			instance = this;
+		}
+
 		public static void Show()
 		{
-			throw new System.NotImplementedException("issue 7, The shop");
+			BESetting.isShopOpen = true;
+			instance.Dialog.SetActive(true);
+		}
+
+		/// <summary>
+		/// Buys the pack at that index of BEIAPItems.Items; only a paid answer gives its coins.
+		/// </summary>
+		public void OnBuy(int index)
+		{
+			BEAudioManager.PlayShortClick();
+			BEIAPItems.Item item = BEIAPItems.Items[index];
+			BEAnalytics.itemSelected(item.name);
+
+			Stores.AppStore.Purchase(item.name, paid => {
+				if (paid)
+				{
+					BEAnalytics.itemPurchased(item.id, item.price, item.coins);
+					BESetting.ChangeGoldDeltaSaveUpdate(item.coins);
+				}
+				else
+				{
+					BEAnalytics.itemNotPurchased(item.id);
+					UISGMessage.Show("Purchase failed", "The purchase did not go through.", MsgType.Ok, null);
+				}
+			});
+		}
+
+		public void OnWatchAd()
+		{
+			BEAudioManager.PlayShortClick();
+			BEAnalytics.storeClickedOnRewardAd(BEAnalytics.Consts.RewardAd);
+			BEAds.ShowRewardAdForCoins(OnAdWatched);
+		}
+
+		void OnAdWatched()
+		{
+			int coins = BEIAPItems.CoinsForWatchingAd();
+			BEAnalytics.storeReceivedCoinsFromRewardAd(coins);
+			BESetting.ChangeGoldDeltaSaveUpdate(coins);
+		}
+
+		public void OnClose()
+		{
+			BEAudioManager.PlayShortClick();
+			BEAnalytics.storeClose();
+			BESetting.isShopOpen = false;
+			Dialog.SetActive(false);
+			BEDisplayManager.instance.DisplayClosed();
 		}
 	}
 }

@@ -1,0 +1,38 @@
+using BE;
+using Xunit;
+
+public class ShopTests : GameTest
+{
+	/// <summary>
+	/// From the lobby: an unpaid pack gives nothing and says so, an ad pays, close ends the display.
+	/// </summary>
+	[Fact]
+	public void LobbyShopGivesNothingUnpaidPaysForAnAdAndCloses()
+	{
+		CloseDialogs();
+		Tap("Shop");
+		Assert.True(BESetting.isShopOpen);
+		int gold = Gold;
+		Tap("Buy1");
+		Assert.Equal(gold, Gold);
+
+		Tap("ShopWatchAd");
+		Assert.Equal(gold + BEIAPItems.CoinsForWatchingAd(), Gold);
+
+		Tap("ShopClose");
+		Assert.False(BESetting.isShopOpen);
+		Assert.Null(Find("ShopDialog"));
+		Assert.False(BEDisplayManager.instance.IsDisplaying());
+	}
+
+	[Fact]
+	public void APaidPackAddsItsCoins()
+	{
+		CloseDialogs();
+		Stores.AppStore.AnswerPaid = true;
+		Tap("Shop");
+		int gold = Gold;
+		Tap("Buy2");
+		Assert.Equal(gold + BEIAPItems.Items[1].coins, Gold);
+	}
+}
