@@ -1,16 +1,97 @@
 using BE;
+using UnityEngine.UI;
+using UTNotifications;
 using Xunit;
 
 public class StartTests : GameTest
 {
 	[Fact]
-	public void FirstStartPaysTheWelcomeBonusOnceThenOffersFacebook()
+	public void FirstStartShowsTheLobbyPaysTheWelcomeBonusThenOffersFacebook()
 	{
 		Assert.Equal("Welcome to " + BESetting.GameName, TextOf("Title"));
-		Assert.NotNull(Find("Lock"));
+		Assert.Equal("1", TextOf("Level"));
+		Assert.Null(Find("WatchAd1"));
+		Assert.NotNull(Find("WatchAd2"));
 		Tap("ClaimWelcomeBonus");
 		Wait(3);
 		Assert.Equal(10000, Gold);
+		Assert.Equal("10,000", TextOf("Gold"));
 		Assert.NotNull(Find("FacebookDialog"));
+	}
+
+	[Fact]
+	public void LaterStartCountsASessionAndKeepsProgressAndSettings()
+	{
+		CloseDialogs();
+		Tap("Options");
+		Tap("MuteMusic");
+		Restart();
+		Assert.Equal(2, BESetting.HowManySessionsMade);
+		Assert.Equal(10000, Gold);
+		Assert.Null(Find("WelcomeBonusDialog"));
+		Tap("Options");
+		Assert.True(Find("MuteMusic").GetComponent<Toggle>().isOn);
+		Assert.False(Find("MuteSound").GetComponent<Toggle>().isOn);
+	}
+
+	[Fact]
+	public void FacebookConnectPaysItsBonusOnceAndSetsThePicture()
+	{
+		Tap("ClaimWelcomeBonus");
+		Wait(3);
+		Tap("FBConnect");
+		Wait(3);
+		Assert.Equal(10000 + BEExperienceManager.GetFBConnectBonus(0), Gold);
+		Assert.NotNull(Find("FBProfilePicture").GetComponent<Image>().sprite);
+		Assert.Null(Find("FacebookDialog"));
+	}
+
+	[Fact]
+	public void FacebookCancelClosesWithoutPaying()
+	{
+		Tap("ClaimWelcomeBonus");
+		Wait(3);
+		Tap("FBCancel");
+		Assert.Null(Find("FacebookDialog"));
+		Assert.Equal(10000, Gold);
+		Assert.Contains("Lobby:FB:Dismissed", output.ToString());
+	}
+
+	[Fact]
+	public void RateUsAnswersAndPrivacyPolicyOpenTheirAddresses()
+	{
+		CloseDialogs();
+		Tap("Options");
+		Tap("PrivacyPolicy");
+		Assert.Contains("(opens " + BESetting.privacyPolicy + ")", output.ToString());
+		Tap("OptionsRateUs");
+		Tap("RateYes");
+		Tap("RateNow");
+		Assert.Contains("(opens market://details?id=", output.ToString());
+		Assert.Equal(UnityEngine.Application.version, BESetting.RATEUS_LastVersionRated);
+		Tap("OptionsRateUs");
+		Tap("RateNo");
+		Tap("Feedback");
+		Assert.Contains("(opens mailto:", output.ToString());
+		Tap("OptionsRateUs");
+		Tap("RateLater");
+		Assert.Null(Find("RateUsDialog"));
+		Assert.NotNull(Find("OptionsDialog"));
+	}
+
+	[Fact]
+	public void CrossPromoShowsAfterThreeSecondsAndFromTheFreeGameButton()
+	{
+		Tap("ClaimWelcomeBonus");
+		Wait(3);
+		Tap("FBCancel");
+		Assert.NotNull(Find("CrossPromoDialog"));
+		Tap("PromoAd");
+		Assert.Contains("Tapdaq: click on lobby", output.ToString());
+		Tap("PromoClose");
+		Wait(4);
+		Assert.Null(Find("CrossPromoDialog"));
+		Tap("FreeGame");
+		Assert.NotNull(Find("CrossPromoDialog"));
 	}
 }

@@ -30,7 +30,7 @@ namespace UnityEngine.UI
 
 		internal override string Shown()
 		{
-			return sprite == null ? null : "[" + sprite.name + "]";
+			return sprite == null ? null : "[" + (sprite.name == "" ? "unnamed sprite" : sprite.name) + "]";
 		}
 	}
 
