@@ -161,6 +161,7 @@ namespace BE
                 hasConnectedToFBBefore = PlayerPrefs.GetInt("HasConnectedToFBBefore") == 1 ? true : false;
                 HowManySessionsMade = PlayerPrefs.GetInt("SessionsMade");
 				RATEUS_SessionsSinceLastPopUp = PlayerPrefs.GetInt("RATEUS_SessionsSinceLastPopUp");
+				RATEUS_LastVersionRated = PlayerPrefs.GetString("RATEUS_LastVersionReviewed");
                 hasRequestedForPushNotification = PlayerPrefs.GetInt("hasRequestedForPushNotification") == 1 ? true : false;
                 pushNotificationEnabled = PlayerPrefs.GetInt("pushNotificationEnabled") == 1 ? true : false;
 

@@ -50,6 +50,15 @@ namespace BE
 			freeSpinBackground.tag = "BackgroundFreeSpins";
 
 			SlotGame slot = Add<SlotGame>(canvas, "Machine");
+			for (int i = 1; i <= 5; i++)
+				slot.Reels.Add(Add<Reel>(slot.gameObject, "Reel" + i));
+			slot.MarkerPrefab = Hidden(canvas, "Marker");
+			slot.MarkerPrefab.AddComponent<Image>();
+			Label(slot.MarkerPrefab, "Text");
+			slot.OnReelStop.AddListener(value => scene.OnReelStop(value));
+			slot.OnSpinEnd.AddListener(() => scene.OnSpinEnd());
+			slot.OnSplashShow.AddListener(value => scene.OnSplashShow(value));
+			slot.OnSplashEnd.AddListener(() => scene.OnSplashEnd());
 
 			Text gold = Label(canvas, "Gold");
 			GameObject experienceBar = ExperienceBar(canvas);
