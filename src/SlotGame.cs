@@ -52,19 +52,19 @@ namespace BE
 		{
 			instance = this;
 
-			// reward[n-1] is what n matches pay; scatters give free spins, bonus symbols a bonus
-			// game worth that many total bets.
-			Symbols.Add(new Symbol("Symbol_S1", SymbolType.Normal, 3, "0,0,20,50,200"));
-			Symbols.Add(new Symbol("Symbol_S2", SymbolType.Normal, 3, "0,0,15,40,150"));
-			Symbols.Add(new Symbol("Symbol_S3", SymbolType.Normal, 4, "0,0,10,30,100"));
-			Symbols.Add(new Symbol("Symbol_S4", SymbolType.Normal, 4, "0,0,10,25,75"));
-			Symbols.Add(new Symbol("Symbol_A", SymbolType.Normal, 6, "0,0,5,15,50"));
-			Symbols.Add(new Symbol("Symbol_J", SymbolType.Normal, 6, "0,0,4,8,25"));
-			Symbols.Add(new Symbol("Symbol_Q", SymbolType.Normal, 6, "0,0,4,10,30"));
-			Symbols.Add(new Symbol("Symbol_K", SymbolType.Normal, 6, "0,0,5,10,40"));
-			Symbols.Add(new Symbol("Symbol_Wild", SymbolType.Wild, 2, "0,0,25,100,500"));
+			// reward[n-1] is what n matches pay, in bets per line (about 95% of the bets come
+			// back); scatters give free spins, bonus symbols a bonus game worth that many total bets.
+			Symbols.Add(new Symbol("Symbol_S1", SymbolType.Normal, 3, "0,0,50,200,1000"));
+			Symbols.Add(new Symbol("Symbol_S2", SymbolType.Normal, 3, "0,0,40,150,500"));
+			Symbols.Add(new Symbol("Symbol_S3", SymbolType.Normal, 4, "0,0,25,100,300"));
+			Symbols.Add(new Symbol("Symbol_S4", SymbolType.Normal, 4, "0,0,20,75,250"));
+			Symbols.Add(new Symbol("Symbol_A", SymbolType.Normal, 6, "0,0,10,40,150"));
+			Symbols.Add(new Symbol("Symbol_J", SymbolType.Normal, 6, "0,0,10,25,100"));
+			Symbols.Add(new Symbol("Symbol_Q", SymbolType.Normal, 6, "0,0,10,30,100"));
+			Symbols.Add(new Symbol("Symbol_K", SymbolType.Normal, 6, "0,0,10,40,125"));
+			Symbols.Add(new Symbol("Symbol_Wild", SymbolType.Wild, 2, "0,0,100,500,2500"));
 			Symbols.Add(new Symbol("Symbol_Scatter", SymbolType.Scatter, 2, "0,0,5,10,15"));
-			Symbols.Add(new Symbol("Symbol_Bonus", SymbolType.Bonus, 2, "0,0,5,10,20"));
+			Symbols.Add(new Symbol("Symbol_Bonus", SymbolType.Bonus, 2, "0,0,3,5,10"));
 
 			// Rows from the top, 0 to 2, on the five reels.
 			Lines.Add(new Line(1, 1, 1, 1, 1, "FF0000"));
@@ -320,7 +320,7 @@ namespace BE
 
 		/// <summary>
 		/// The reward for the symbols of that type showing anywhere on the reels, from 3 of them
-		/// on; 0 below.
+		/// on (more than 5 count as 5); 0 below.
 		/// </summary>
 		int AnywhereReward(SymbolType type)
 		{
@@ -330,7 +330,7 @@ namespace BE
 				for (int row = 0; row < Reel.Rows; row++)
 					if (reel.SymbolAt(row) == symbol)
 						count++;
-			return count < 3 ? 0 : symbol.reward[Mathf.Min(count, symbol.reward.Length) - 1];
+			return count < 3 ? 0 : symbol.reward[Mathf.Min(count, Reels.Count) - 1];
 		}
 
 		/// <summary>
