@@ -15,7 +15,7 @@ namespace BE
 		/// <summary>
 		/// The strip position shown on the top row; the rows below follow it, wrapping round.
 		/// </summary>
-		public int Position;
+		private int Position;
 		private List<GameObject> shown = new List<GameObject>();
 
 		public Symbol SymbolAt(int row)

@@ -16,7 +16,6 @@ namespace BE
 		public GameResult gameResult = new GameResult();
 		public List<Symbol> Symbols = new List<Symbol>();
 		public List<Line> Lines = new List<Line>();
-		public List<Marker> Markers = new List<Marker>();
 		public List<Reel> Reels = new List<Reel>();
 		/// <summary>
 		/// An Image with a child Text named "Text", copied once a line.
@@ -42,8 +41,8 @@ namespace BE
 		/// <summary>
 		/// Wins of at least this many times the total bet are big, mega and super mega.
 		/// </summary>
-		public int[] WinSplashTotalBets = { 10, 25, 50 };
-
+		private int[] WinSplashTotalBets = { 10, 25, 50 };
+		private List<Marker> Markers = new List<Marker>();
 		private bool InSpin;
 		private bool InLinesShow;
 		private int BonusWin;

@@ -52,6 +52,10 @@ public class MachineTests : GameTest
 		Reels("A", "A", "A", "K", "Q");
 		Tap("Spin");
 		Assert.Equal(10000 - 100, Gold);
+		WaitFor(() => Slot.IsInLinesShow());
+		// A key ends the lines show at once.
+		Player.Key(KeyCode.Space);
+		Assert.False(Slot.IsInLinesShow());
 		WaitFor(() => Slot.Spinable());
 		Wait(2);
 		// Each of the 20 lines pays three A at 10 bets of 5.
