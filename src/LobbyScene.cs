@@ -13,10 +13,10 @@ namespace BE
 	{
 		public static void Build()
 		{
-			GameObject settings = Root("Settings");
-			settings.AddComponent<BESetting>();
-
+			// BEDisplayManager keeps its object across scenes, and BESetting with it, so that only
+			// the first BESetting of a run loads the settings and counts the session.
 			GameObject display = Root("DisplayManager");
+			display.AddComponent<BESetting>();
 			display.AddComponent<BEDisplayManager>();
 
 			GameObject game = null;
@@ -137,7 +137,6 @@ namespace BE
 			lobby.Machines = machines;
 			lobby.SpinningCoins = spinningCoins;
 
-			settings.SetActive(true);
 			display.SetActive(true);
 			if (game != null)
 				game.SetActive(true);

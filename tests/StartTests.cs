@@ -94,4 +94,40 @@ public class StartTests : GameTest
 		Tap("FreeGame");
 		Assert.NotNull(Find("CrossPromoDialog"));
 	}
+
+	[Fact]
+	public void MachinesOpenWhenUnlockedOrAfterAnAdAndBackToLobbyReturns()
+	{
+		CloseDialogs();
+		Tap("Machine2");
+		Wait(1);
+		Assert.NotNull(Find("SceneLobby"));
+		Tap("Machine1");
+		Wait(1);
+		Assert.Equal("Background Machine1", Find("Background").GetComponent<Image>().sprite.name);
+		Tap("BackToLobby");
+		Wait(1);
+		Assert.NotNull(Find("SceneLobby"));
+		Tap("WatchAd3");
+		Wait(1);
+		Assert.Equal("Background Machine3", Find("Background").GetComponent<Image>().sprite.name);
+		Escape();
+		Wait(1);
+		Assert.NotNull(Find("SceneLobby"));
+	}
+
+	[Fact]
+	public void SlotOptionsRateUsAndSaveTheSoundToggleAcrossRuns()
+	{
+		EnterMachine1();
+		Tap("Options");
+		Tap("OptionsRateUs");
+		Tap("RateLater");
+		Assert.Null(Find("RateUsDialog"));
+		Tap("MuteSound");
+		Tap("OptionsClose");
+		Assert.Null(Find("OptionsDialog"));
+		Restart();
+		Assert.Equal(0, BESetting.SoundVolume);
+	}
 }
