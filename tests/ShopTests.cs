@@ -26,13 +26,38 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void APaidPackAddsItsCoins()
+	public void SlotShopAddsAPaidPack()
 	{
-		CloseDialogs();
+		EnterMachine1();
 		Stores.AppStore.AnswerPaid = true;
 		Tap("Shop");
 		int gold = Gold;
 		Tap("Buy2");
 		Assert.Equal(gold + BEIAPItems.Items[1].coins, Gold);
+		Tap("ShopClose");
+		Assert.False(BEDisplayManager.instance.IsDisplaying());
+	}
+
+	/// <summary>
+	/// The welcome bonus unclaimed, machine 1 has no gold to spin with.
+	/// </summary>
+	[Fact]
+	public void NotEnoughCoinsOpensTheShopOrPaysAnAdThroughTheTrail()
+	{
+		Tap("Machine1");
+		Wait(0.5f);
+		Tap("Spin");
+		Tap("BuyCoins");
+		Assert.Null(Find("NotEnoughCoinsDialog"));
+		Assert.NotNull(Find("ShopDialog"));
+		Tap("ShopClose");
+
+		Tap("Spin");
+		Tap("WatchAdForCoins");
+		Assert.Equal(0, Gold);
+		Wait(3);
+		Assert.Equal(BEIAPItems.CoinsForWatchingAd(), Gold);
+		Assert.Null(Find("NotEnoughCoinsDialog"));
+		Assert.False(BEDisplayManager.instance.IsDisplaying());
 	}
 }
