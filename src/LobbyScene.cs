@@ -63,6 +63,7 @@ namespace BE
 			Add<DailyRewards>(canvas, "DailyRewards");
 			Add<TimedRewards>(canvas, "TimedRewards");
 			Trail(canvas, gold, experienceBar);
+			Message(canvas);
 
 			UISGGenericPopUp popUp = Add<UISGGenericPopUp>(canvas, "Dialogs");
 			GameObject dialogs = popUp.gameObject;

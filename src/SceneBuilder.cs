@@ -171,6 +171,17 @@ namespace BE
 		}
 
 		/// <summary>
+		/// The message dialog of both scenes; it hides itself when it wakes.
+		/// </summary>
+		public static void Message(GameObject parent)
+		{
+			UISGMessage message = Add<UISGMessage>(parent, "MessageDialog");
+			message.Title = Label(message.gameObject, "MessageTitle");
+			message.Message = Label(message.gameObject, "MessageText");
+			Button(message.gameObject, "MessageOk", "OK", message.OnOk);
+		}
+
+		/// <summary>
 		/// The rate-us dialog of both scenes, with its three pages.
 		/// </summary>
 		public static GameObject RateUs(GameObject parent)

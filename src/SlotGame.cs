@@ -20,6 +20,7 @@ namespace BE
 		public int[] SplashCount = new int[12];
 		public int SplashActive;
 		public bool InSplashShow;
+		public List<Symbol> Symbols = new List<Symbol>();
 
 		public void LineSet(int value)
 		{

@@ -79,6 +79,40 @@ namespace BE
 
 			Trail(canvas, gold, experienceBar);
 
+			UISGPayTable payTableDialog = Add<UISGPayTable>(canvas, "PayTableDialog");
+			payTableDialog.Pays = Label(payTableDialog.gameObject, "Pays");
+			Button(payTableDialog.gameObject, "PayTableClose", "Close", payTableDialog.OnClose);
+
+			UIDoubleGame doubleGame = Add<UIDoubleGame>(canvas, "DoubleGameDialog");
+			Label(doubleGame.gameObject, "DoubleRule", "Colour pays x2, suit pays x4");
+			doubleGame.StakeText = Label(doubleGame.gameObject, "DoubleStake");
+			doubleGame.CardText = Label(doubleGame.gameObject, "DoubleCard");
+			Button(doubleGame.gameObject, "Red", "Red", () => doubleGame.OnColour(true));
+			Button(doubleGame.gameObject, "Black", "Black", () => doubleGame.OnColour(false));
+			for (int i = 0; i < UIDoubleGame.Suits.Length; i++)
+			{
+				int suit = i;
+				Button(doubleGame.gameObject, UIDoubleGame.Suits[i], UIDoubleGame.Suits[i], () => doubleGame.OnSuit(suit));
+			}
+			Button(doubleGame.gameObject, "DoubleCollect", "Collect", doubleGame.OnClose);
+
+			UISGBonus1 treasure = Add<UISGBonus1>(canvas, "TreasureBonusDialog");
+			treasure.Prize = Label(treasure.gameObject, "TreasurePrize");
+			treasure.Boxes = new Button[3];
+			for (int i = 0; i < treasure.Boxes.Length; i++)
+			{
+				int box = i;
+				treasure.Boxes[i] = Button(treasure.gameObject, "Box" + (i + 1), "Box " + (i + 1), () => treasure.OnChoose(box));
+				treasure.Boxes[i].gameObject.AddComponent<Image>();
+			}
+
+			UISGBonus2 wheel = Add<UISGBonus2>(canvas, "WheelBonusDialog");
+			Picture(wheel.gameObject, "Wheel", "Wheel");
+			wheel.Prize = Label(wheel.gameObject, "WheelPrize");
+			wheel.SpinButton = Button(wheel.gameObject, "SpinWheel", "Spin the wheel", wheel.OnSpin);
+
+			Message(canvas);
+
 			UISGGenericPopUp popUp = Add<UISGGenericPopUp>(canvas, "Dialogs");
 			GameObject dialogs = popUp.gameObject;
 			GameObject[] slotDialogs = popUp.SlotDialogs;

@@ -36,13 +36,13 @@ namespace BE
 
 		public static void ShowDialog(LobbyGenericMsgType type)
 		{
-			instance.Open(instance.LobbyDialogs[(int)type]);
+			Open(instance.LobbyDialogs[(int)type]);
 		}
 
 		public static void ShowDialog(SlotGenericMsgType type, SlotWinType winType)
 		{
 			GameObject dialog = instance.SlotDialogs[(int)type];
-			instance.Open(dialog);
+			Open(dialog);
 
 			if (type == SlotGenericMsgType.WinSplash)
 			{
@@ -60,11 +60,11 @@ namespace BE
 
 		/// <summary>
 		/// The dialog goes on the stack before it is activated, so its OnEnable may hide it at
-		/// once.
+		/// once. The slot's pay table, double game and bonuses open through it too.
 		/// </summary>
-		void Open(GameObject dialog)
+		public static void Open(GameObject dialog)
 		{
-			openDialogs.Push(dialog);
+			instance.openDialogs.Push(dialog);
 			dialog.SetActive(true);
 		}
 

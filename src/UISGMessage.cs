@@ -1,12 +1,43 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 namespace BE
 {
+	/// <summary>
+	/// A message of the scene with its title, its text and an OK button. It is no display of
+	/// BEDisplayManager, so it may show over one.
+	/// </summary>
 	public class UISGMessage : MonoBehaviour
 	{
+		public static UISGMessage instance;
+
+		public Text Title;
+		public Text Message;
+		private System.Action callback;
+
+		void Awake()
+		{
+			instance = this;
+			gameObject.SetActive(false);
+		}
+
+		/// <summary>
+		/// MsgType has only Ok.
+		/// </summary>
 		public static void Show(string title, string text, MsgType type, System.Action callback)
 		{
-			throw new System.NotImplementedException("issue 6, Dialogs");
+			instance.Title.text = title;
+			instance.Message.text = text;
+			instance.callback = callback;
+			instance.gameObject.SetActive(true);
+		}
+
+		public void OnOk()
+		{
+			BEAudioManager.PlayShortClick();
+			gameObject.SetActive(false);
+			if (callback != null)
+				callback();
 		}
 	}
 }
