@@ -32,7 +32,6 @@ namespace BE
 		public int[] SplashCount = new int[12];
 		public int SplashActive;
 		public bool InSplashShow;
-		public List<Symbol> Symbols = new List<Symbol>();
 
 		public IntEvent OnReelStop = new IntEvent();
 		public UnityEvent OnSpinEnd = new UnityEvent();

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using BE;
 using UnityEngine;
@@ -125,6 +126,33 @@ public abstract class GameTest : IDisposable
 			Wait(3);
 		}
 		Assert.False(BEDisplayManager.instance.IsDisplaying());
+	}
+
+	protected static SlotGame Slot
+	{
+		get { return SlotGame.instance; }
+	}
+
+	protected static Symbol Symbol(string name)
+	{
+		return Slot.Symbols.Find(s => s.prfab.name == "Symbol_" + name);
+	}
+
+	/// <summary>
+	/// A strip a reel, of symbol names without "Symbol_" separated by commas: a strip of one
+	/// symbol shows it on every row, one of three shows each on a row that the stop picks.
+	/// </summary>
+	protected static void Reels(params string[] strips)
+	{
+		for (int i = 0; i < strips.Length; i++)
+			Slot.Reels[i].Strip = strips[i].Split(',').Select(Symbol).ToList();
+	}
+
+	protected static void WaitFor(Func<bool> done)
+	{
+		for (int i = 0; i < 1800 && !done(); i++)
+			Wait(0.1f);
+		Assert.True(done());
 	}
 
 	/// <summary>

@@ -12,33 +12,6 @@ using Xunit;
 /// </summary>
 public class MachineTests : GameTest
 {
-	static SlotGame Slot
-	{
-		get { return SlotGame.instance; }
-	}
-
-	static Symbol Symbol(string name)
-	{
-		return Slot.Symbols.Find(s => s.prfab.name == "Symbol_" + name);
-	}
-
-	/// <summary>
-	/// A strip a reel, of symbol names without "Symbol_" separated by commas: a strip of one
-	/// symbol shows it on every row, one of three shows each on a row that the stop picks.
-	/// </summary>
-	static void Reels(params string[] strips)
-	{
-		for (int i = 0; i < strips.Length; i++)
-			Slot.Reels[i].Strip = strips[i].Split(',').Select(Symbol).ToList();
-	}
-
-	static void WaitFor(Func<bool> done)
-	{
-		for (int i = 0; i < 1800 && !done(); i++)
-			Wait(0.1f);
-		Assert.True(done());
-	}
-
 	static void SpinToEnd()
 	{
 		Tap("Spin");
