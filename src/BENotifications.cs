@@ -238,8 +238,15 @@ namespace BE
             return BESetting.pushNotificationEnabled;
         }
 
+        /// <summary>
+        /// Queues the EnablePush dialog the first time only.
+        /// </summary>
         public static void RaiseEnableNotificationDialog()
         {
+            if (BESetting.hasRequestedForPushNotification)
+                return;
+            BESetting.RequestedPushNotifications();
+            BEDisplayManager.instance.DisplayLobbyGenericPopUp(LobbyGenericMsgType.EnablePush);
         }
 
         /// <summary>

@@ -61,7 +61,9 @@ namespace BE
 			Button(canvas, "FreeGame", "Free game", () => lobby.OnFreeGameClick());
 			GameObject spinningCoins = Picture(canvas, "SpinningCoins", "SpinningCoins").gameObject;
 			Add<DailyRewards>(canvas, "DailyRewards");
-			Add<TimedRewards>(canvas, "TimedRewards");
+			TimedRewards timed = Add<TimedRewards>(canvas, "TimedRewards");
+			timed.ClaimButton = Button(timed.gameObject, "HourlyBonus", "", timed.OnClaim);
+			timed.TimerText = timed.ClaimButton.GetComponent<Text>();
 			Trail(canvas, gold, experienceBar);
 
 			UISGGenericPopUp popUp = Add<UISGGenericPopUp>(canvas, "Dialogs");
@@ -91,6 +93,8 @@ namespace BE
 			GameObject dailyBonusDialog = Hidden(dialogs, "DailyBonusDialog");
 			DailyBonus dailyBonus = dailyBonusDialog.AddComponent<DailyBonus>();
 			dailyBonus.DailyRewardInterfaceScript = dailyBonusDialog.AddComponent<DailyRewardsInterface>();
+			Label(dailyBonusDialog, "DailyBonusTitle", "Your daily bonus:");
+			dailyBonus.DailyRewardInterfaceScript.BonusText = Label(dailyBonusDialog, "DailyBonusAmount");
 			dailyBonus.ClaimButton = Button(dailyBonusDialog, "ClaimDailyBonus", "Claim", dailyBonus.OnButtonClaim);
 			lobbyDialogs[(int)LobbyGenericMsgType.DailyBonus] = dailyBonusDialog;
 

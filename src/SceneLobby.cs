@@ -75,6 +75,8 @@ namespace BE
 				BESocial.PopUpFBConnect (true);
 			}
 
+			BEDailyGoal.CheckInLobby();
+
 			UpperTitle.GetComponent<Text>().text = "Welcome to " + BESetting.GameName;
 
 			BEAudioManager.MusicPlay();
