@@ -25,9 +25,10 @@ public class StartTests : GameTest
 		CloseDialogs();
 		Tap("Options");
 		Tap("MuteMusic");
+		int gold = Gold;
 		Restart();
 		Assert.Equal(2, BESetting.HowManySessionsMade);
-		Assert.Equal(10000, Gold);
+		Assert.Equal(gold, Gold);
 		Assert.Null(Find("WelcomeBonusDialog"));
 		Tap("Options");
 		Assert.True(Find("MuteMusic").GetComponent<Toggle>().isOn);
@@ -85,10 +86,14 @@ public class StartTests : GameTest
 		Tap("ClaimWelcomeBonus");
 		Wait(3);
 		Tap("FBCancel");
+		Escape();
+		Tap("ClaimDailyBonus");
+		Wait(3);
 		Assert.NotNull(Find("CrossPromoDialog"));
 		Tap("PromoAd");
 		Assert.Contains("Tapdaq: click on lobby", output.ToString());
 		Tap("PromoClose");
+		Tap("PushLater");
 		Wait(4);
 		Assert.Null(Find("CrossPromoDialog"));
 		Tap("FreeGame");
