@@ -49,9 +49,10 @@ public class MachineTests : GameTest
 	public void ChargedSpinTakesTheTotalBetPaysThroughTheCoinTrailAndGivesExperience()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		Reels("A", "A", "A", "K", "Q");
 		Tap("Spin");
-		Assert.Equal(10000 - 100, Gold);
+		Assert.Equal(gold - 100, Gold);
 		WaitFor(() => Slot.IsInLinesShow());
 		// A key ends the lines show at once.
 		Player.Key(KeyCode.Space);
@@ -60,7 +61,7 @@ public class MachineTests : GameTest
 		Wait(2);
 		// Each of the 20 lines pays three A at 10 bets of 5.
 		Assert.Equal(20 * 10 * 5, Slot.gameResult.SpinWin);
-		Assert.Equal(10000 - 100 + 1000, Gold);
+		Assert.Equal(gold - 100 + 1000, Gold);
 		Assert.Equal(100, BESetting.Experience);
 		Assert.Equal("Won <color=#2BAFE4FF>1,000</color> coins in <color=#2BAFE4FF>20</color> lines", TextOf("Info"));
 	}
@@ -69,6 +70,7 @@ public class MachineTests : GameTest
 	public void LineAndBetButtonsSetTheTotalBetAndAutoSpinSpinsUntilTurnedOff()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		Tap("Lines");
 		Assert.Equal("1", TextOf("Line"));
 		Assert.NotNull(Find("Marker1"));
@@ -89,13 +91,14 @@ public class MachineTests : GameTest
 		WaitFor(() => Slot.Spinable());
 		Wait(3);
 		Assert.InRange(BESetting.SpinsCount, 4, 5);
-		Assert.Equal(10000 - 20 * BESetting.SpinsCount, Gold);
+		Assert.Equal(gold - 20 * BESetting.SpinsCount, Gold);
 	}
 
 	[Fact]
 	public void ScattersWinFreeSpinsThatTakeNoGoldAndEndWithTheirTotal()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		// A total bet of 20, so the spins' experience stays below level 2 and its splash.
 		Tap("Bet");
 		Reels("Scatter,A,K", "J", "Scatter,Q,K", "S4", "Scatter,J,Q");
@@ -110,7 +113,7 @@ public class MachineTests : GameTest
 		Assert.InRange(wins, 5 * 6 * 10, 5 * 7 * 10);
 		Assert.Contains(wins.ToString("#,###0"), TextOf("FreeSpinsTotal"));
 		Assert.Equal(1, BESetting.SpinsCount);
-		Assert.Equal(10000 - 20 + wins, Gold);
+		Assert.Equal(gold - 20 + wins, Gold);
 	}
 
 	[Fact]
@@ -162,6 +165,7 @@ public class MachineTests : GameTest
 	public void ScattersCountAnywhereAndFreeSpinsWonInsideAddToTheSequence()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		Tap("Bet");
 		// No two neighbouring reels share a normal symbol, so no line pays.
 		Reels("Scatter,A,K", "J", "Scatter,Q,K", "S4", "J");
@@ -180,10 +184,10 @@ public class MachineTests : GameTest
 		Reels("A", "K", "Q", "J", "S1");
 		WaitFor(() => !Slot.gameResult.InFreeSpin() && Slot.Spinable());
 		Assert.Equal(16, Slot.gameResult.FreeSpinCount);
-		Assert.Equal(10000 - 40, Gold);
+		Assert.Equal(gold - 40, Gold);
 		Tap("Spin");
 		Assert.Equal(0, Slot.gameResult.FreeSpinTotalCount);
-		Assert.Equal(10000 - 60, Gold);
+		Assert.Equal(gold - 60, Gold);
 	}
 
 	[Fact]
