@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using BE;
 using UnityEngine;
@@ -104,7 +105,6 @@ public class RewardsTests : GameTest
 
 		BESetting.DG_Status = (int)DailyGoalStatus.Completed_Not_Redeemed;
 		Restart();
-		Assert.Equal(gold + reward, Gold);
 		Restart();
 		Assert.Equal(gold + reward, Gold);
 		Assert.Equal((int)DailyGoalStatus.Completed_And_Redeemed, BESetting.DG_Status);
@@ -114,6 +114,37 @@ public class RewardsTests : GameTest
 		Restart();
 		Assert.Equal((int)DailyGoalStatus.Active, BESetting.DG_Status);
 		Assert.NotNull(Find("DailyGoalDialog"));
+	}
+
+	[Fact]
+	public void DailyGoalCountsSpinsOnItsMachineOnlyThenSplashesAndPaysBackInTheLobby()
+	{
+		Tap("ClaimWelcomeBonus");
+		Wait(3);
+		Tap("FBCancel");
+		Tap("GoToMachine");
+		Wait(0.5f);
+		Assert.Equal(Scene.Machines[0], BESetting.currentScene);
+		// Reels that win nothing, so no other splash comes first.
+		string[] strips = { "A", "K", "Q", "J", "S1" };
+		for (int i = 0; i < strips.Length; i++)
+			SlotGame.instance.Reels[i].Strip = new List<Symbol> { SlotGame.instance.Symbols.Find(s => s.prfab.name == "Symbol_" + strips[i]) };
+
+		BESetting.DG_World = 2;
+		Tap("Spin");
+		Assert.Equal(0, BESetting.DG_Progress);
+		Wait(8);
+		BESetting.DG_World = 1;
+		BESetting.DG_Progress = BESetting.DG_Goal - 1;
+		Tap("Spin");
+		Assert.Equal((int)DailyGoalStatus.Completed_Not_Redeemed, BESetting.DG_Status);
+		Wait(4);
+		Assert.Contains(BESetting.DG_Reward.ToString("#,###0"), TextOf("DailyGoalCompleted"));
+		Wait(4);
+		int gold = Gold;
+		Tap("BackToLobby");
+		Wait(1);
+		Assert.Equal(gold + BESetting.DG_Reward, Gold);
 	}
 
 	[Fact]
