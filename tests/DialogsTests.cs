@@ -23,14 +23,15 @@ public class DialogsTests : GameTest
 	}
 
 	/// <summary>
-	/// As SlotGame opens its bonus splash.
+	/// As SlotGame opens its bonus splash; gives the gold before it.
 	/// </summary>
-	static void Bonus(int type, int reward)
+	static int Bonus(int type, int reward)
 	{
 		EnterMachine1();
 		Slot.SplashCount[5] = 1;
 		Slot.InSplashShow = true;
 		BEDisplayManager.instance.DisplayBonus(type, reward);
+		return Gold;
 	}
 
 	static void AssertBonusEnded(int gold)
@@ -40,6 +41,7 @@ public class DialogsTests : GameTest
 		Assert.False(Slot.InSplashShow);
 		Assert.False(BEDisplayManager.instance.IsDisplaying());
 	}
+
 	[Fact]
 	public void BackKeyClosesTheTopDialogInTheLobbyAndOpensQuitWhenNoneIsOpen()
 	{
@@ -88,6 +90,7 @@ public class DialogsTests : GameTest
 	public void DoubleOrNothingQuadruplesOnASuitDoublesOnAColourAndCollectsTheGain()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		SpinAWin();
 		Tap("Double");
 		// The stand-in's Random is System.Random, so the cards are known.
@@ -100,7 +103,7 @@ public class DialogsTests : GameTest
 		Assert.Contains("DON:PlayedDouble 2", output.ToString());
 		Tap("DoubleCollect");
 		Wait(1);
-		Assert.Equal(10000 - 100 + 8000, Gold);
+		Assert.Equal(gold - 100 + 8000, Gold);
 		Assert.Equal("8,000", TextOf("TotalWin"));
 		Assert.Null(Find("DoubleGameDialog"));
 		Assert.False(BEDisplayManager.instance.IsDisplaying());
@@ -110,17 +113,18 @@ public class DialogsTests : GameTest
 	public void DoubleOrNothingClosedBeforeAGuessChangesNothingAndAWrongGuessLosesTheWin()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		SpinAWin();
 		Tap("Double");
 		Escape();
 		Assert.Null(Find("DoubleGameDialog"));
 		Assert.NotNull(Find("SceneSlotGame"));
-		Assert.Equal(10000 - 100 + 1000, Gold);
+		Assert.Equal(gold - 100 + 1000, Gold);
 		SpinAWin();
 		Tap("Double");
 		Random.InitState(3);
 		Tap(new System.Random(3).Next(0, 4) < 2 ? "Black" : "Red");
-		Assert.Equal(10000 - 200 + 1000, Gold);
+		Assert.Equal(gold - 200 + 1000, Gold);
 		Assert.Equal("Lost 1,000 coins...", TextOf("Info"));
 		Assert.False(BEDisplayManager.instance.IsDisplaying());
 	}
@@ -128,7 +132,7 @@ public class DialogsTests : GameTest
 	[Fact]
 	public void TreasureBonusOpensTheChosenBoxFullPaysAndFreesTheSplash()
 	{
-		Bonus(0, 500);
+		int gold = Bonus(0, 500);
 		Assert.Equal("TreasureClosed Machine1", Sprite("Box2"));
 		// The back key leaves a bonus open, and the slot too.
 		Escape();
@@ -137,20 +141,20 @@ public class DialogsTests : GameTest
 		Assert.Equal("TreasureOpenEmpty Machine1", Sprite("Box1"));
 		Assert.False(Find("Box3").GetComponent<Button>().interactable);
 		Wait(2);
-		AssertBonusEnded(10000 + 500);
+		AssertBonusEnded(gold + 500);
 		Assert.Contains("TreasureBonus", output.ToString());
 	}
 
 	[Fact]
 	public void WheelBonusTurnsForSecondsThenPaysAndFreesTheSplash()
 	{
-		Bonus(1, 500);
+		int gold = Bonus(1, 500);
 		Tap("SpinWheel");
 		Wait(2);
-		Assert.Equal(10000, Gold);
+		Assert.Equal(gold, Gold);
 		Assert.NotNull(Find("WheelBonusDialog"));
 		Wait(3);
-		AssertBonusEnded(10000 + 500);
+		AssertBonusEnded(gold + 500);
 		Assert.Contains("WheelBonus", output.ToString());
 	}
 
@@ -158,13 +162,14 @@ public class DialogsTests : GameTest
 	public void ABonusSpinPaysTheBonusThenTheSplashesEndAndTheButtonsComeBack()
 	{
 		EnterMachine1();
+		int gold = Gold;
 		// Three bonus symbols, worth 3 total bets; no line pays.
 		Reels("Bonus,A,K", "J", "Bonus,Q,K", "S4", "Bonus,J,Q");
 		Tap("Spin");
 		WaitFor(() => Find("TreasureBonusDialog") != null || Find("WheelBonusDialog") != null);
 		Tap(Find("TreasureBonusDialog") != null ? "Box1" : "SpinWheel");
 		WaitFor(() => Slot.Spinable());
-		AssertBonusEnded(10000 - 100 + 300);
+		AssertBonusEnded(gold - 100 + 300);
 		Assert.True(Find("Spin").GetComponent<Button>().interactable);
 	}
 }
