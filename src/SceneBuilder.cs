@@ -171,20 +171,31 @@ namespace BE
 		}
 
 		/// <summary>
-		/// The shop of both scenes: a buy button for each coin pack, a watch-ad button and close.
+		/// The shop of both scenes: a buy button for each coin pack, a watch-ad button and close;
+		/// it hides itself when it wakes.
 		/// </summary>
 		public static void Shop(GameObject parent)
 		{
-			UISGShop shop = Add<UISGShop>(parent, "ShopHolder");
-			shop.Dialog = Hidden(shop.gameObject, "ShopDialog");
+			UISGShop shop = Add<UISGShop>(parent, "ShopDialog");
 			for (int i = 0; i < BEIAPItems.Items.Length; i++)
 			{
 				int index = i;
 				BEIAPItems.Item item = BEIAPItems.Items[i];
-				Button(shop.Dialog, "Buy" + (i + 1), item.coins.ToString("#,###0") + " coins for $" + item.price, () => shop.OnBuy(index));
+				Button(shop.gameObject, "Buy" + (i + 1), item.coins.ToString("#,###0") + " coins for $" + item.price, () => shop.OnBuy(index));
 			}
-			Button(shop.Dialog, "ShopWatchAd", "Watch ad = " + BEIAPItems.CoinsForWatchingAd().ToString("#,###0") + " coins", shop.OnWatchAd);
-			Button(shop.Dialog, "ShopClose", "Close", shop.OnClose);
+			Button(shop.gameObject, "ShopWatchAd", "Watch ad = " + BEIAPItems.CoinsForWatchingAd().ToString("#,###0") + " coins", shop.OnWatchAd);
+			Button(shop.gameObject, "ShopClose", "Close", shop.OnClose);
+		}
+
+		/// <summary>
+		/// The message dialog of both scenes; it hides itself when it wakes.
+		/// </summary>
+		public static void Message(GameObject parent)
+		{
+			UISGMessage message = Add<UISGMessage>(parent, "MessageDialog");
+			message.Title = Label(message.gameObject, "MessageTitle");
+			message.Message = Label(message.gameObject, "MessageText");
+			Button(message.gameObject, "MessageOk", "OK", message.OnOk);
 		}
 
 		/// <summary>

@@ -4,24 +4,22 @@ namespace BE
 {
 	/// <summary>
 	/// The shop of each scene, a display of BEDisplayManager: coin packs bought through the app
-	/// store, and coins for a reward ad. It sits on an active object so that it wakes with the
-	/// scene; Dialog is its hidden window.
+	/// store, and coins for a reward ad.
 	/// </summary>
 	public class UISGShop : MonoBehaviour
 	{
 		public static UISGShop instance;
 
-		public GameObject Dialog;
-
 		void Awake()
 		{
 			instance = this;
+			gameObject.SetActive(false);
 		}
 
 		public static void Show()
 		{
 			BESetting.isShopOpen = true;
-			instance.Dialog.SetActive(true);
+			instance.gameObject.SetActive(true);
 		}
 
 		/// <summary>
@@ -66,7 +64,7 @@ namespace BE
 			BEAudioManager.PlayShortClick();
 			BEAnalytics.storeClose();
 			BESetting.isShopOpen = false;
-			Dialog.SetActive(false);
+			gameObject.SetActive(false);
 			BEDisplayManager.instance.DisplayClosed();
 		}
 	}

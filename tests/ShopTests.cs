@@ -15,6 +15,8 @@ public class ShopTests : GameTest
 		int gold = Gold;
 		Tap("Buy1");
 		Assert.Equal(gold, Gold);
+		Assert.Equal("The purchase did not go through.", TextOf("MessageText"));
+		Tap("MessageOk");
 
 		Tap("ShopWatchAd");
 		Assert.Equal(gold + BEIAPItems.CoinsForWatchingAd(), Gold);
