@@ -3,7 +3,7 @@ using UnityEngine;
 namespace BE
 {
 	/// <summary>
-	/// The shop of each scene, a display of BEDisplayManager: coin packs bought through the app
+	/// The shop of each scene, a display of BEDisplayManager that the back key closes: coin packs bought through the app
 	/// store, and coins for a reward ad.
 	/// </summary>
 	public class UISGShop : MonoBehaviour
@@ -19,7 +19,7 @@ namespace BE
 		public static void Show()
 		{
 			BESetting.isShopOpen = true;
-			instance.gameObject.SetActive(true);
+			UISGGenericPopUp.Open(instance.gameObject);
 		}
 
 		/// <summary>
@@ -64,8 +64,7 @@ namespace BE
 			BEAudioManager.PlayShortClick();
 			BEAnalytics.storeClose();
 			BESetting.isShopOpen = false;
-			gameObject.SetActive(false);
-			BEDisplayManager.instance.DisplayClosed();
+			UISGGenericPopUp.HideDialog();
 		}
 	}
 }

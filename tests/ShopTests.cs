@@ -28,7 +28,7 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
-	public void SlotShopAddsAPaidPack()
+	public void SlotShopAddsAPaidPackAndTheBackKeyClosesIt()
 	{
 		EnterMachine1();
 		Stores.AppStore.AnswerPaid = true;
@@ -36,8 +36,11 @@ public class ShopTests : GameTest
 		int gold = Gold;
 		Tap("Buy2");
 		Assert.Equal(gold + BEIAPItems.Items[1].coins, Gold);
-		Tap("ShopClose");
-		Assert.False(BEDisplayManager.instance.IsDisplaying());
+		// The back key closes the shop and leaves the machine open.
+		Escape();
+		Wait(0.5f);
+		Assert.False(BESetting.isShopOpen);
+		Assert.NotNull(Find("SceneSlotGame"));
 	}
 
 	/// <summary>
@@ -49,6 +52,8 @@ public class ShopTests : GameTest
 		Tap("Machine1");
 		Wait(0.5f);
 		Tap("Spin");
+		Assert.Equal(0, BESetting.Experience);
+		Assert.Equal(0, BESetting.SpinsCount);
 		Tap("BuyCoins");
 		Assert.Null(Find("NotEnoughCoinsDialog"));
 		Assert.NotNull(Find("ShopDialog"));
