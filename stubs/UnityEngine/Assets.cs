@@ -17,11 +17,10 @@ namespace UnityEngine
 	public class Sprite : Object
 	{
 		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
 
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect, name = "" };
+			return new Sprite { texture = texture, name = "" };
 		}
 	}
 
@@ -39,7 +38,6 @@ namespace UnityEngine
 
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
-		public bool loop { get; set; }
 		public bool isPlaying { get; private set; }
 
 		public void Play()

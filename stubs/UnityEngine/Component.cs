@@ -103,7 +103,6 @@ namespace UnityEngine
 
 		public Vector3 position { get; set; }
 		public Vector3 localScale { get; set; } = new Vector3(1, 1, 1);
-		public int childCount { get { return children.Count; } }
 
 		public Transform parent
 		{
@@ -121,11 +120,6 @@ namespace UnityEngine
 				newParent.children.Add(this);
 			if (was != gameObject.activeInHierarchy)
 				Player.ActiveChanged(gameObject, !was);
-		}
-
-		public Transform GetChild(int index)
-		{
-			return children[index];
 		}
 
 		/// <summary>

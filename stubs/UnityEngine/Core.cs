@@ -15,10 +15,8 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None,
-		Return,
 		Escape,
 		Space,
-		Menu,
 	}
 
 	/// <summary>
@@ -128,11 +126,6 @@ namespace UnityEngine
 		public static int Min(int a, int b)
 		{
 			return Math.Min(a, b);
-		}
-
-		public static int Max(int a, int b)
-		{
-			return Math.Max(a, b);
 		}
 
 		public static float Clamp01(float value)

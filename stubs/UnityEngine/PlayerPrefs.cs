@@ -62,17 +62,6 @@ namespace UnityEngine
 			return values.ContainsKey(key) && int.TryParse(values[key], NumberStyles.Integer, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
 		}
 
-		public static void SetFloat(string key, float value)
-		{
-			Set(key, value.ToString("R", CultureInfo.InvariantCulture));
-		}
-
-		public static float GetFloat(string key, float defaultValue = 0)
-		{
-			float value;
-			return values.ContainsKey(key) && float.TryParse(values[key], NumberStyles.Float, CultureInfo.InvariantCulture, out value) ? value : defaultValue;
-		}
-
 		public static void SetString(string key, string value)
 		{
 			Set(key, value.Replace("\n", " "));
@@ -81,17 +70,6 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue = "")
 		{
 			return values.ContainsKey(key) ? values[key] : defaultValue;
-		}
-
-		public static void DeleteAll()
-		{
-			values.Clear();
-			changed = true;
-		}
-
-		public static void Save()
-		{
-			Flush();
 		}
 	}
 }
