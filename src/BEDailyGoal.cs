@@ -64,9 +64,18 @@ namespace BE
 		/// </summary>
 		public static TimeSpan CalculateTimer()
 		{
-			if (string.IsNullOrEmpty(BESetting.DG_Deadline))
+			return TimeLeft(BESetting.DG_Deadline);
+		}
+
+		/// <summary>
+		/// The time left to a saved round-trip date, never below zero; zero when none is saved.
+		/// TimedRewards keeps its next hourly reward the same way.
+		/// </summary>
+		public static TimeSpan TimeLeft(string date)
+		{
+			if (string.IsNullOrEmpty(date))
 				return TimeSpan.Zero;
-			TimeSpan left = DateTime.Parse(BESetting.DG_Deadline, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) - DateTime.Now;
+			TimeSpan left = DateTime.Parse(date, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) - DateTime.Now;
 			return left > TimeSpan.Zero ? left : TimeSpan.Zero;
 		}
 	}

@@ -34,11 +34,7 @@ namespace BE
 		/// </summary>
 		TimeSpan TimeLeft()
 		{
-			string next = PlayerPrefs.GetString(NextKey);
-			if (next == "")
-				return TimeSpan.Zero;
-			TimeSpan left = DateTime.Parse(next, CultureInfo.InvariantCulture, DateTimeStyles.RoundtripKind) - DateTime.Now;
-			return left > TimeSpan.Zero ? left : TimeSpan.Zero;
+			return BEDailyGoal.TimeLeft(PlayerPrefs.GetString(NextKey));
 		}
 
 		/// <summary>

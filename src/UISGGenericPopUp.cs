@@ -19,7 +19,6 @@ namespace BE
 		void Awake()
 		{
 			instance = this;
-			Reset();
 		}
 
 		void Update()
@@ -78,17 +77,13 @@ namespace BE
 		}
 
 		/// <summary>
-		/// Closes every dialog without telling BEDisplayManager, which is resetting itself.
+		/// Closes every open dialog, those that Open showed directly too, without telling
+		/// BEDisplayManager, which is resetting itself. The scenes make the dialogs inactive.
 		/// </summary>
 		public static void Reset()
 		{
-			foreach (GameObject dialog in instance.LobbyDialogs)
-				if (dialog != null)
-					dialog.SetActive(false);
-			foreach (GameObject dialog in instance.SlotDialogs)
-				if (dialog != null)
-					dialog.SetActive(false);
-			instance.openDialogs.Clear();
+			while (instance.openDialogs.Count != 0)
+				instance.openDialogs.Pop().SetActive(false);
 		}
 	}
 }

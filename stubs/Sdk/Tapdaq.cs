@@ -51,7 +51,7 @@ namespace Tapdaq
 
 	public static class AdManager
 	{
-		static readonly Dictionary<string, TDNativeAd> ads = new Dictionary<string, TDNativeAd>();
+		static Dictionary<string, TDNativeAd> ads = new Dictionary<string, TDNativeAd>();
 
 		/// <summary>
 		/// The config arrives on the next frame, so handlers added right after Init hear it.
