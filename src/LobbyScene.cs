@@ -32,7 +32,8 @@ namespace BE
 			// The controller is made last, so its button listeners find it through this variable.
 			SceneLobby lobby = null;
 			GameObject canvas = Root("Lobby");
-			Audio(canvas, typeof(LobbySoundsFX));
+			// The lobby's music, missing art, is a blank placeholder.
+			Audio(canvas, typeof(LobbySoundsFX)).AudioSourceBGM.clip = Clip("Lobby music");
 			Text title = Label(canvas, "Title");
 			Text gold = Label(canvas, "Gold");
 			GameObject experienceBar = ExperienceBar(canvas);

@@ -195,7 +195,7 @@ namespace BE
 			UISGMessage message = Add<UISGMessage>(parent, "MessageDialog");
 			message.Title = Label(message.gameObject, "MessageTitle");
 			message.Message = Label(message.gameObject, "MessageText");
-			Button(message.gameObject, "MessageOk", "OK", message.OnOk);
+			Button(message.gameObject, "MessageOk", "OK", message.OnClose);
 		}
 
 		/// <summary>

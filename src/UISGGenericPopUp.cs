@@ -72,8 +72,16 @@ namespace BE
 		/// </summary>
 		public static void HideDialog()
 		{
-			instance.openDialogs.Pop().SetActive(false);
+			Close();
 			BEDisplayManager.instance.DisplayClosed();
+		}
+
+		/// <summary>
+		/// Closes the top dialog, one that is no display of BEDisplayManager.
+		/// </summary>
+		public static void Close()
+		{
+			instance.openDialogs.Pop().SetActive(false);
 		}
 
 		/// <summary>

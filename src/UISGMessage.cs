@@ -5,7 +5,8 @@ namespace BE
 {
 	/// <summary>
 	/// A message of the scene with its title, its text and an OK button. It is no display of
-	/// BEDisplayManager, so it may show over one.
+	/// BEDisplayManager, so it may show over one; it is on the dialogs' stack, so the back key
+	/// closes it as OK does.
 	/// </summary>
 	public class UISGMessage : MonoBehaviour
 	{
@@ -29,13 +30,13 @@ namespace BE
 			instance.Title.text = title;
 			instance.Message.text = text;
 			instance.callback = callback;
-			instance.gameObject.SetActive(true);
+			UISGGenericPopUp.Open(instance.gameObject);
 		}
 
-		public void OnOk()
+		public void OnClose()
 		{
 			BEAudioManager.PlayShortClick();
-			gameObject.SetActive(false);
+			UISGGenericPopUp.Close();
 			if (callback != null)
 				callback();
 		}

@@ -28,6 +28,19 @@ public class ShopTests : GameTest
 	}
 
 	[Fact]
+	public void TheBackKeyClosesTheMessageBeforeTheShopUnderIt()
+	{
+		CloseDialogs();
+		Tap("Shop");
+		Tap("Buy1");
+		Escape();
+		Assert.Null(Find("MessageDialog"));
+		Assert.NotNull(Find("ShopDialog"));
+		Escape();
+		Assert.Null(Find("ShopDialog"));
+	}
+
+	[Fact]
 	public void SlotShopAddsAPaidPackAndTheBackKeyClosesIt()
 	{
 		EnterMachine1();
