@@ -38,8 +38,8 @@ namespace BE
 		public GameObject FreeSpinBackground;
 
 		/// <summary>
-		/// 0 means idle; Escape only returns to the lobby in this state. Reset by the lobby before
-		/// loading this scene and again in Start.
+		/// 0 means idle, 1 that a spin runs, from StartSpin to OnSplashEnd; Escape only returns to
+		/// the lobby while idle. Reset by the lobby before loading this scene and again in Start.
 		/// </summary>
 		public static int uiState = 0;
 		public static BENumber Win;
@@ -200,13 +200,14 @@ namespace BE
 		{
 			// Spin's argument is the inverse of isFreeSpin, so free spins are not charged a bet.
 			SlotReturnCode value = Slot.Spin(!isFreeSpin);
-			// Spins inside a free-spin round do not count toward the daily goal; index 8 queues
-			// the daily goal splash.
-			if (!Slot.gameResult.InFreeSpin() && BEDailyGoal.UpdateSpins(1)) {
+			// Only spins that run count toward the daily goal, and not those inside a free-spin
+			// round; index 8 queues the daily goal splash.
+			if (value == SlotReturnCode.Success && !Slot.gameResult.InFreeSpin() && BEDailyGoal.UpdateSpins(1)) {
 				Slot.SplashCount[8] = 1;
 			}
 			if (value == SlotReturnCode.Success)
 			{
+				uiState = 1;
 				// Experience grows by the total bet on every successful spin, free spins included.
 				IncreaseExperience(Slot.TotalBet);
 				ButtonEnable(false);
@@ -229,6 +230,7 @@ namespace BE
 			}
 			else if (value == SlotReturnCode.NoGold) 
 			{
+				toggleAutoSpin.isOn = false;
 				BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.NotEnoughCoins, SlotWinType.None, DisplayPriority.Low);
 			}
 
@@ -262,6 +264,10 @@ namespace BE
 		public void AutoSpinToggled(bool value)
 		{
 			BEAudioManager.SoundPlay(SlotsSoundsFX.ButtonClick);
+			// Auto spin kept the buttons disabled after its last spin; OnSplashEnd gives them back
+			// while a spin runs.
+			if (!value && uiState == 0 && !btnSpin.interactable)
+				ButtonEnable(true);
 		}
 		public void UpdateUI()
 		{
@@ -336,8 +342,8 @@ namespace BE
 		}
 		public void OnSplashShow(int value)
 		{
-			// Splash indices: 0-3 win tiers, 4 coin trail, 6-7 free-spin start and end, 8 daily
-			// goal, 9 level up, 10 new machine, 11 rate us.
+			// Splash indices: 0-3 win tiers, 4 coin trail, 5 bonus round, 6-7 free-spin start and
+			// end, 8 daily goal, 9 level up, 10 new machine, 11 rate us.
 			switch (value)
 			{
 				case 4:
@@ -346,12 +352,15 @@ namespace BE
 						CoinsTrailStartOnWin, null, 
 						() => {
 							areCoinsTrailing = false;
+							// The coin trail clears its own splash slot once its coins have
+							// landed instead of going through SlotSplashHide.
+							SlotGame.instance.SplashCount[4] = 0;
+							SlotGame.instance.InSplashShow = false;
 						}
 					);
-					// The coin trail clears its own splash slot at once instead of going through
-					// SlotSplashHide.
-					SlotGame.instance.SplashCount[4] = 0;
-					SlotGame.instance.InSplashShow = false;
+					break;
+				case 5:
+					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.WinSplash, SlotWinType.BonusRound, DisplayPriority.Low);
 					break;
 				case 6:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.FreeSpinsStart, SlotWinType.None, DisplayPriority.Low);
@@ -417,6 +426,7 @@ namespace BE
 					ButtonEnable(true);
 				}
 			}
+			uiState = 0;
 		}
 
 		/// <summary>

@@ -214,10 +214,16 @@ namespace BE
 					continue;
 				}
 				InSplashShow = true;
+				OnSplashShow.Invoke(SplashActive);
+				// The bonus opens once its "Bonus Round!" splash has gone, which moves SplashActive
+				// on; the bonus frees its own slot.
 				if (SplashActive == 5)
+				{
+					while (InSplashShow)
+						yield return null;
+					InSplashShow = true;
 					BEDisplayManager.instance.DisplayBonus(Random.Range(0, 2), BonusWin);
-				else
-					OnSplashShow.Invoke(SplashActive);
+				}
 				while (InSplashShow)
 					yield return null;
 			}

@@ -7,5 +7,6 @@ namespace BE
 		BigWin,
 		MegaWin,
 		SuperMegaWin,
+		BonusRound,
 	}
 }

@@ -54,6 +54,8 @@ namespace BE
 					popup.SetMegaWin();
 				else if (winType == SlotWinType.SuperMegaWin)
 					popup.SetSuperMegaWin();
+				else if (winType == SlotWinType.BonusRound)
+					popup.SetBonusRound();
 			}
 		}
 

@@ -1,4 +1,5 @@
 using BE;
+using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -166,6 +167,7 @@ public class DialogsTests : GameTest
 		// Three bonus symbols, worth 3 total bets; no line pays.
 		Reels("Bonus,A,K", "J", "Bonus,Q,K", "S4", "Bonus,J,Q");
 		Tap("Spin");
+		WaitFor(() => Find("WinSplash")?.GetComponent<TextMeshProUGUI>().text == "Bonus Round!");
 		WaitFor(() => Find("TreasureBonusDialog") != null || Find("WheelBonusDialog") != null);
 		Tap(Find("TreasureBonusDialog") != null ? "Box1" : "SpinWheel");
 		WaitFor(() => Slot.Spinable());

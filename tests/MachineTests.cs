@@ -40,6 +40,51 @@ public class MachineTests : GameTest
 	}
 
 	[Fact]
+	public void SpinTappedTheMomentItComesBackAfterAWinKeepsItsChargeAndTheWin()
+	{
+		EnterMachine1();
+		int gold = Gold;
+		Reels("A", "A", "A", "K", "Q");
+		Tap("Spin");
+		WaitFor(() => Find("Spin").GetComponent<Button>().interactable);
+		Reels("A", "K", "Q", "J", "S1");
+		SpinToEnd();
+		Wait(2);
+		Assert.Equal(gold - 200 + 1000, Gold);
+	}
+
+	[Fact]
+	public void TheBackKeyDoesNotLeaveTheMachineWhileItSpins()
+	{
+		EnterMachine1();
+		Tap("Spin");
+		Wait(1);
+		Escape();
+		Wait(0.1f);
+		Assert.NotNull(Find("SceneSlotGame"));
+	}
+
+	/// <summary>
+	/// Auto spin turns itself off when the gold runs out, and the buttons come back.
+	/// </summary>
+	[Fact]
+	public void AutoSpinOutOfGoldTurnsOffAndGivesTheButtonsBack()
+	{
+		EnterMachine1();
+		BESetting.Gold.ChangeTo(150);
+		Reels("A", "K", "Q", "J", "S1");
+		Tap("AutoSpin");
+		WaitFor(() => Find("NotEnoughCoinsDialog") != null);
+		Assert.False(Find("AutoSpin").GetComponent<Toggle>().isOn);
+		Tap("NotEnoughCoinsClose");
+		Wait(1);
+		Assert.Null(Find("NotEnoughCoinsDialog"));
+		Tap("Spin");
+		Assert.NotNull(Find("NotEnoughCoinsDialog"));
+		Assert.Equal(50, Gold);
+	}
+
+	[Fact]
 	public void LineAndBetButtonsSetTheTotalBetAndAutoSpinSpinsUntilTurnedOff()
 	{
 		EnterMachine1();

@@ -148,6 +148,17 @@ public class RewardsTests : GameTest
 	}
 
 	[Fact]
+	public void ASpinRefusedForLackOfGoldDoesNotCountTowardTheDailyGoal()
+	{
+		EnterMachine1();
+		BESetting.DG_World = 1;
+		int progress = BESetting.DG_Progress;
+		BESetting.Gold.ChangeTo(50);
+		Tap("Spin");
+		Assert.Equal(progress, BESetting.DG_Progress);
+	}
+
+	[Fact]
 	public void QuitFromTheLobbySchedulesTheRewardsAndPauseTheRepeatingReminder()
 	{
 		CloseDialogs();
