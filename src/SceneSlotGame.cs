@@ -200,14 +200,14 @@ namespace BE
 		{
 			// Spin's argument is the inverse of isFreeSpin, so free spins are not charged a bet.
 			SlotReturnCode value = Slot.Spin(!isFreeSpin);
-			// Only spins that run count toward the daily goal, and not those inside a free-spin
-			// round; index 8 queues the daily goal splash.
-			if (value == SlotReturnCode.Success && !Slot.gameResult.InFreeSpin() && BEDailyGoal.UpdateSpins(1)) {
-				Slot.SplashCount[8] = 1;
-			}
 			if (value == SlotReturnCode.Success)
 			{
 				uiState = 1;
+				// Only spins that run count toward the daily goal, and not those inside a
+				// free-spin round; index 8 queues the daily goal splash.
+				if (!Slot.gameResult.InFreeSpin() && BEDailyGoal.UpdateSpins(1)) {
+					Slot.SplashCount[8] = 1;
+				}
 				// Experience grows by the total bet on every successful spin, free spins included.
 				IncreaseExperience(Slot.TotalBet);
 				ButtonEnable(false);
