@@ -204,8 +204,8 @@ namespace BE
 
                 if (ad != null)
                 {
-                    // The texture arrives later through this callback, and DisplayTapdaqPromo
-                    // reads ad.texture whenever it is called.
+                    // The texture arrives later through this callback; DisplayTapdaqPromo shows
+                    // nothing until it has.
                     ad.LoadTexture((adTexture) =>
                     {
                         Debug.Log(adTexture.texture == null ? "TAPDAQ: couldn't load " + placement + " texture" : "TAPDAQ: got " + placement + " texture");
@@ -223,7 +223,7 @@ namespace BE
 
         static void DisplayTapdaqPromo(ref Tapdaq.TDNativeAd ad, GameObject go)
         {
-            if (ad != null)
+            if (ad != null && ad.texture != null)
             {
                 Texture2D creativeImage = ad.texture;
                 Debug.Log("TAPDAQ: 1 creativeImage is null? " + (creativeImage == null));

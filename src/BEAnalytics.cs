@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 using Facebook.Unity;
 using GameAnalyticsSDK;
 
@@ -304,9 +305,9 @@ namespace BE
 			}
 			
 			GameAnalytics.NewResourceEvent(GAResourceFlowType.Source, Consts.Currency, itemCoins, Consts.Store, BESetting.currentScene);
-			// GameAnalytics takes the amount in cents; the cast truncates. Example: 1.99f * 100
-			// can come out as 198.99997 and be sent as 198.
-			GameAnalytics.NewBusinessEvent(Consts.USD, (int)(itemPrice * 100), Consts.CurrencyItemType, itemID.ToString(), Consts.CartType);
+			// GameAnalytics takes the amount in cents, rounded: 1.99f * 100 can come out as
+			// 198.99997.
+			GameAnalytics.NewBusinessEvent(Consts.USD, Mathf.RoundToInt(itemPrice * 100), Consts.CurrencyItemType, itemID.ToString(), Consts.CartType);
 			
 			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.Store.ItemPurchased, itemID.ToString()), itemID);
 			
@@ -315,9 +316,8 @@ namespace BE
 			// code.
 			FB.LogPurchase(itemPrice);
 
-			// Price uses the float's default ToString, which follows the current culture and may
-			// use a comma as the decimal mark.
-			sendEventToAppsFlyer(Consts.Events.Store.ItemPurchased, BESetting.currentScene, new Dictionary<string, string>(){{"ID", itemID.ToString()}, {"Price", itemPrice.ToString()}, {"Coins", itemCoins.ToString()}});
+			// The price always has a dot as its decimal mark, whatever the device's culture.
+			sendEventToAppsFlyer(Consts.Events.Store.ItemPurchased, BESetting.currentScene, new Dictionary<string, string>(){{"ID", itemID.ToString()}, {"Price", itemPrice.ToString(CultureInfo.InvariantCulture)}, {"Coins", itemCoins.ToString()}});
 		}
 
 		/// <summary>
@@ -658,9 +658,7 @@ namespace BE
 		/// </summary>
 		void UpdateTimestamps()
 		{
-			// This assumes pauseTimestamp was set by a matching pause; if a resume arrives with
-			// pauseTimestamp at 0, offset equals the whole elapsed Time.time and all start times
-			// jump forward by it.
+			// Called only while a pause is pending, so pauseTimestamp is its start.
 			float offset = Time.time - pauseTimestamp;
 			
 			sceneTimestamp += offset;
@@ -683,7 +681,7 @@ namespace BE
 
 		/// <summary>
 		/// A pause stores its start time, and the matching resume removes the paused span from all
-		/// running timers.
+		/// running timers; a resume with no pause before it, as at start, shifts nothing.
 		/// </summary>
 		void OnApplicationPause(bool isPause)
 		{
@@ -691,7 +689,7 @@ namespace BE
 			{
 				pauseTimestamp = Time.time; // remember pause time, so we can exclude them later
 			}
-			else
+			else if (pauseTimestamp != 0)
 			{
 				UpdateTimestamps();
 			}

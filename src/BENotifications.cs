@@ -12,6 +12,7 @@ namespace BE
     {
 
         private static string userID;
+        private static bool managerStarted;
 
         public BENotifications() { }
 
@@ -195,6 +196,11 @@ namespace BE
         {
             BESetting.pushNotificationEnabled = true;
             BESetting.Save();
+
+            // The manager and its handlers are set up once a run, however often this is called.
+            if (managerStarted)
+                return;
+            managerStarted = true;
 
             Manager manager = Manager.Instance;
 

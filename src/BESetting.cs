@@ -276,14 +276,13 @@ namespace BE
                     translate.y = Screen.height - corner.y;
                     action = true;
                 }
+            }
 
-                // The element moves and the method returns after the first corner that needs a
-                // correction, so later corners are not checked in this call.
-                if (action) {
-                    Vector3 pos = tr.position;
-                    tr.position = pos + translate;
-                    return true;
-                }
+            // Every corner is checked first, so an element off two sides is moved back across both.
+            if (action) {
+                Vector3 pos = tr.position;
+                tr.position = pos + translate;
+                return true;
             }
 
             return false;

@@ -191,7 +191,9 @@ namespace BE
 		
 		void OnShareSuccess()
 		{
-			// Blocks a later collect from also paying the base bonus.
+			// Pays once: blocks a second share and a later collect from paying again.
+			if (isClosing)
+				return;
 			isClosing = true;
 			BEAnalytics.levelUpBonusWithShare(bonusWithShareBonus);
 			BEAnimatedTrail.instance.PlayCoinsTrailAnim(bonusWithShareBonus, CollectButton,null, null, OnCoinsTrailEnd);

@@ -75,7 +75,7 @@ namespace BE
 			subject += "Android)";
 			#endif
 			
-			Application.OpenURL("mailto:" + mail + "?subject=" + subject);
+			Application.OpenURL("mailto:" + mail + "?subject=" + System.Uri.EscapeDataString(subject));
 
 			BEAnalytics.RateUsFeedback();
 

@@ -287,9 +287,12 @@ namespace BE
 			btnBet.interactable = bEnable;
 			btnSpin.interactable = bEnable;
 			btnFreeSpin.interactable = bEnable;
-			// Toggles the free-spin button tween's pause state, so calls must alternate enable and
-			// disable to keep it in step.
-			btnFreeSpin.gameObject.GetComponentsInParent<DG.Tweening.DOTweenAnimation>() [0].DOTogglePause();;
+			// The free-spin button's tween plays while the buttons are enabled and pauses while not.
+			DG.Tweening.DOTweenAnimation freeSpinTween = btnFreeSpin.gameObject.GetComponentsInParent<DG.Tweening.DOTweenAnimation>() [0];
+			if (bEnable)
+				freeSpinTween.DOPlay();
+			else
+				freeSpinTween.DOPause();
 		}
 
 		public void OnDoubleGameEnd(int delta)

@@ -150,8 +150,15 @@ public class MachineTests : GameTest
 		WaitFor(() => Find("LevelUpDialog") != null);
 		Assert.Equal("4", TextOf("NewLevel"));
 		Wait(4);
+		// Share is on: a second tap shares again but pays nothing more.
+		int bonus = int.Parse(TextOf("LevelUpBonusCoins").Replace(",", ""));
+		int gold = Gold;
+		Tap("Collect");
 		Tap("Collect");
 		WaitFor(() => Find("NewMachineDialog") != null);
+		Wait(3);
+		Assert.Equal(gold + bonus, Gold);
+		Assert.Single(output.ToString().Split('\n'), line => line.Contains("resource Source " + bonus + " Coins LevelUpBonusWithShare"));
 		Assert.Equal("Symbol_S1 Machine2", Find("NewMachineS1").GetComponent<Image>().sprite.name);
 		Tap("NewMachineDismiss");
 		WaitFor(() => Slot.Spinable());

@@ -98,6 +98,11 @@ public class StartTests : GameTest
 		Assert.Null(Find("CrossPromoDialog"));
 		Tap("FreeGame");
 		Assert.NotNull(Find("CrossPromoDialog"));
+		Tap("PromoClose");
+		// A texture that failed to load, or has not yet: the promo shows without it.
+		Tapdaq.AdManager.GetNativeAd(Tapdaq.TDNativeAdType.IMAGE_FULL_AD, "lobby").texture = null;
+		Tap("FreeGame");
+		Assert.NotNull(Find("CrossPromoDialog"));
 	}
 
 	[Fact]

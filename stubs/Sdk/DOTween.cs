@@ -161,11 +161,16 @@ namespace DG.Tweening
 
 	public class DOTweenAnimation : MonoBehaviour
 	{
-		bool paused;
+		internal bool paused;
 
-		public void DOTogglePause()
+		public void DOPlay()
 		{
-			paused = !paused;
+			paused = false;
+		}
+
+		public void DOPause()
+		{
+			paused = true;
 		}
 	}
 }

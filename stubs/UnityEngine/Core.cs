@@ -132,6 +132,11 @@ namespace UnityEngine
 		{
 			return Math.Clamp(value, 0f, 1f);
 		}
+
+		public static int RoundToInt(float value)
+		{
+			return (int)Math.Round(value);
+		}
 	}
 
 	/// <summary>
