@@ -161,7 +161,7 @@ namespace DG.Tweening
 
 	public class DOTweenAnimation : MonoBehaviour
 	{
-		internal bool paused;
+		bool paused;
 
 		public void DOPlay()
 		{
