@@ -211,7 +211,7 @@ namespace BE
 		/// </summary>
 		public static void storeOpen()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.Store.Open), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.Store.Open), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.Store.Open));
 
@@ -291,7 +291,7 @@ namespace BE
 				return;
 			}
 			
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.Store.ItemNotPurchased, itemID.ToString()), (float)itemID);
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.Store.ItemNotPurchased, itemID.ToString()), itemID);
 		}
 		
 		/// <summary>
@@ -327,7 +327,7 @@ namespace BE
 		public static void spinPressed(int totalBet)
 		{
 			GameAnalytics.NewResourceEvent(GAResourceFlowType.Sink, Consts.Currency, totalBet, Consts.MachinesType, BESetting.currentScene);
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.SpinPressed), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.SpinPressed), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.SpinPressed));
 		}
@@ -337,14 +337,14 @@ namespace BE
 		/// </summary>
 		public static void freeSpin(int totalBet)
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.FreeSpin), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.FreeSpin), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.FreeSpin));
 		}
 
 		public static void freeSpinClicked(int totalBet)
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.ClickedOnFreeSpin), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.ClickedOnFreeSpin), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.ClickedOnFreeSpin));
 		}
@@ -590,56 +590,56 @@ namespace BE
 		/// </summary>
 		public static void RateUsPressed()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.FromMenu), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.FromMenu), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.FromMenu));
 		}
 		
 		public static void RateUsAutoPopUp()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Automatically), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Automatically), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.Automatically));
 		}
 		
 		public static void RateUsPositive()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.PositiveRating), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.PositiveRating), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.PositiveRating));
 		}
 		
 		public static void RateUsNegative()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.NegativeRating), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.NegativeRating), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.NegativeRating));
 		}
 
 		public static void RateUsLater()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Later), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Later), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.Later));
 		}
 
 		public static void RateUsDismiss()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Dismiss), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Dismiss), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.Dismiss));
 		}
 
 		public static void RateUsRatePressed()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.RatePressed), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.RatePressed), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.RatePressed));
 		}
 
 		public static void RateUsFeedback()
 		{
-			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Feedback), (float)BESetting.Gold.Target());
+			GameAnalytics.NewDesignEvent(generateStringForGA(BESetting.currentScene, Consts.Events.RateUs.Feedback), BESetting.Gold.Target());
 
 			FB.LogAppEvent(generateStringForFB(BESetting.currentScene, Consts.Events.RateUs.Feedback));
 		}

@@ -266,7 +266,7 @@ namespace BE
 			StarReachedEnd ();
 
 			// Sets the exact total from the snapshot, replacing the per-star shares.
-			BESetting.Experience = (long)(_previousXP + _totalXP);
+			BESetting.Experience = _previousXP + _totalXP;
 			BESetting.Save();
 
 			ExperienceManager.UpdateExperienceBar (BESetting.Experience);

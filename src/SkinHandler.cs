@@ -98,7 +98,7 @@ namespace BE
 			int i = GetMachineIndex();
 			// Replaces the shared SlotStart clip, so the effect plays the current machine's start
 			// sound until the next UpdateSounds.
-			BEAudioManager.instance.audioClip[(int) SlotsSoundsFX.SlotStart] = StartSounds[i];
+			BEAudioManager.instance.audioClip[SlotsSoundsFX.SlotStart] = StartSounds[i];
 			// Sets only the clip; playback is left to the caller.
 			BEAudioManager.instance.AudioSourceBGM.clip = SpinSounds[i];
 		}
