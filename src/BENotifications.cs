@@ -169,9 +169,9 @@ namespace BE
         {
             switch (id)
             {
-                case 1:
+                case (int)MessageID.DailyReward:
                     return MessageID.DailyReward;
-                case 2:
+                case (int)MessageID.HourlyReward:
                     return MessageID.HourlyReward;
                 default:
                     return MessageID.None;

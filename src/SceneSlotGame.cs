@@ -204,9 +204,9 @@ namespace BE
 			{
 				uiState = 1;
 				// Only spins that run count toward the daily goal, and not those inside a
-				// free-spin round; index 8 queues the daily goal splash.
+				// free-spin round; a completed goal queues its splash.
 				if (!Slot.gameResult.InFreeSpin() && BEDailyGoal.UpdateSpins(1)) {
-					Slot.SplashCount[8] = 1;
+					Slot.SplashCount[(int)PopUpMsgType.DailyGoalCompleted] = 1;
 				}
 				// Experience grows by the total bet on every successful spin, free spins included.
 				IncreaseExperience(Slot.TotalBet);
@@ -251,14 +251,14 @@ namespace BE
 		}
 		public void IncreaseExperience(int delta) {
 			// BESetting.Experience is not changed here; the new total is only used to detect a
-			// level change, which queues splash 9.
+			// level change, which queues the level-up splash.
 			long currentExperience = BESetting.Experience + delta;
 			
 			BEAnimatedTrail.instance.PlayStarsTrailAnim(delta, btnSpin.gameObject, null);
 
 			if(BEExperienceManager.HasLevelChanged(currentExperience - delta, currentExperience))
 			{
-				Slot.SplashCount[9] = 1;
+				Slot.SplashCount[(int)PopUpMsgType.LevelUp] = 1;
 			}
 		}
 		public void AutoSpinToggled(bool value)
@@ -365,25 +365,25 @@ namespace BE
 				case 5:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.WinSplash, SlotWinType.BonusRound, DisplayPriority.Low);
 					break;
-				case 6:
+				case (int)PopUpMsgType.FreeSpinsStart:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.FreeSpinsStart, SlotWinType.None, DisplayPriority.Low);
 					FreeSpinBackground.SetActive(true);
 					SkinHandler.instance.UpdateFreeSpinsBackground();
 					break;
-				case 7:
+				case (int)PopUpMsgType.FreeSpinsEnd:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.FreeSpinsEnd, SlotWinType.None, DisplayPriority.Low);
 					FreeSpinBackground.SetActive(false);
 					break;
-				case 8:
+				case (int)PopUpMsgType.DailyGoalCompleted:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.DailyGoalCompleted, SlotWinType.None, DisplayPriority.Low);
 					break;
-				case 9:
+				case (int)PopUpMsgType.LevelUp:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.LevelUp, SlotWinType.None, DisplayPriority.Low);
 					break;
-				case 10:
+				case (int)PopUpMsgType.NewMachineUnlocked:
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.NewMachineUnlocked, SlotWinType.None, DisplayPriority.Low);
 					break;
-				case 11:
+				case (int)PopUpMsgType.RateUs:
 					BEAnalytics.RateUsAutoPopUp();
 					BEDisplayManager.instance.DisplaySlotGenericPopUp(SlotGenericMsgType.RateUs, SlotWinType.None, DisplayPriority.Low);
 					break;

@@ -12,26 +12,26 @@ namespace BE
 	{
 		public static SkinHandler instance;
 
-		public Sprite[] Background = new Sprite[4];
+		public Sprite[] Background = new Sprite[BESetting.NumberOfMachines];
 
-		public Sprite[] Symbol_S1 = new Sprite[4];
-		public Sprite[] Symbol_S2 = new Sprite[4];
-		public Sprite[] Symbol_S3 = new Sprite[4];
-		public Sprite[] Symbol_S4 = new Sprite[4];
-		public Sprite[] Symbol_A = new Sprite[4];
-		public Sprite[] Symbol_J = new Sprite[4];
-		public Sprite[] Symbol_Q = new Sprite[4];
-		public Sprite[] Symbol_K = new Sprite[4];
-		public Sprite[] Symbol_Bonus = new Sprite[4];
-		public Sprite[] Symbol_Scatter = new Sprite[4];
-		public Sprite[] Symbol_Wild = new Sprite[4];
+		public Sprite[] Symbol_S1 = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_S2 = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_S3 = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_S4 = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_A = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_J = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_Q = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_K = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_Bonus = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_Scatter = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] Symbol_Wild = new Sprite[BESetting.NumberOfMachines];
 
-		public Sprite[] TreasureClosed = new Sprite[4];
-		public Sprite[] TreasureOpenEmpty = new Sprite[4];
-		public Sprite[] TreasureOpenFull = new Sprite[4];
+		public Sprite[] TreasureClosed = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] TreasureOpenEmpty = new Sprite[BESetting.NumberOfMachines];
+		public Sprite[] TreasureOpenFull = new Sprite[BESetting.NumberOfMachines];
 
-		public AudioClip[] StartSounds = new AudioClip[4];
-		public AudioClip[] SpinSounds = new AudioClip[4];
+		public AudioClip[] StartSounds = new AudioClip[BESetting.NumberOfMachines];
+		public AudioClip[] SpinSounds = new AudioClip[BESetting.NumberOfMachines];
 
 		public int defaultMachine;
 
@@ -75,7 +75,7 @@ namespace BE
 			int machineNumber = BESetting.GetCurrentMachineNumber();
 			// Machine numbers outside 1..4 fall back to defaultMachine, which must itself be a
 			// valid index 0..3.
-			if (machineNumber == 0 || machineNumber <= 0 || machineNumber > 4) {
+			if (machineNumber == 0 || machineNumber <= 0 || machineNumber > BESetting.NumberOfMachines) {
 				return defaultMachine;
 			}
 			return machineNumber - 1;

@@ -276,7 +276,7 @@ namespace BE
 				{
 					gameResult.FreeSpinTotalCount = freeSpins;
 					gameResult.FreeSpinCount = 1;
-					SplashCount[6] = 1;
+					SplashCount[(int)PopUpMsgType.FreeSpinsStart] = 1;
 				}
 				gameResult.NewFreeSpinCount = freeSpins;
 				gameResult.FreeSpinAccumCount += freeSpins;
@@ -304,7 +304,7 @@ namespace BE
 					SplashCount[1 + i] = 1;
 					if (BESetting.RATEUS_LastVersionRated != Application.version && BESetting.RATEUS_SessionsSinceLastPopUp >= 3)
 					{
-						SplashCount[11] = 1;
+						SplashCount[(int)PopUpMsgType.RateUs] = 1;
 						BESetting.ResetRateUsCounts();
 					}
 					break;
@@ -318,7 +318,7 @@ namespace BE
 				if (++gameResult.FreeSpinCount > gameResult.FreeSpinTotalCount)
 				{
 					BEAnalytics.freeSpinsEnd(gameResult.FreeSpinTotalWins);
-					SplashCount[7] = 1;
+					SplashCount[(int)PopUpMsgType.FreeSpinsEnd] = 1;
 				}
 			}
 		}

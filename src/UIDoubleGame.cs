@@ -41,14 +41,14 @@ namespace BE
 		public void OnColour(bool red)
 		{
 			BEAnalytics.doublePlayedDouble(++moves);
-			int card = Random.Range(0, 4);
+			int card = Random.Range(0, Suits.Length);
 			Play(card, (card < 2) == red, 2);
 		}
 
 		public void OnSuit(int suit)
 		{
 			BEAnalytics.doublePlayedQuad(++moves);
-			int card = Random.Range(0, 4);
+			int card = Random.Range(0, Suits.Length);
 			Play(card, card == suit, 4);
 		}
 
