@@ -161,7 +161,7 @@ namespace DG.Tweening
 
 	public class DOTweenAnimation : MonoBehaviour
 	{
-		bool paused;
+		internal bool paused;
 
 		public void DOPlay()
 		{
