@@ -59,18 +59,15 @@ namespace BE
             // Strict priority: one pending High request holds back every Medium and Low one.
             if (high.Count > 0)
             {
-                DisplayAction d = high.Dequeue();
-                RunAction(d);
+                RunAction(high.Dequeue());
             }
             else if (med.Count > 0)
             {
-                DisplayAction d = med.Dequeue();
-                RunAction(d);
+                RunAction(med.Dequeue());
             }
             else if (low.Count > 0)
             {
-                DisplayAction d = low.Dequeue();
-                RunAction(d);
+                RunAction(low.Dequeue());
             }
         }
 

@@ -173,8 +173,7 @@ namespace BE
                 DG_Reward = PlayerPrefs.GetInt("DG_Reward");
                 DG_Status = PlayerPrefs.GetInt("DG_Status");
 
-                int credit = PlayerPrefs.GetInt ("Credit");
-				Gold.ChangeTo(credit);
+				Gold.ChangeTo(PlayerPrefs.GetInt ("Credit"));
 			}
 			else {
 				// Writing the defaults creates the MusicVolume key, so the next launch takes the
@@ -280,8 +279,7 @@ namespace BE
 
             // Every corner is checked first, so an element off two sides is moved back across both.
             if (action) {
-                Vector3 pos = tr.position;
-                tr.position = pos + translate;
+                tr.position += translate;
                 return true;
             }
 
